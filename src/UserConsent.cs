@@ -22,6 +22,7 @@ public class UserConsent : MonoBehaviour
         {
 			gameObject.SetActive(false);
 			ConsoliAds.Instance.initialize(true);
+			PluginsInitialization.isPluginInitialized = true;
         }
 	}
     private void OnDisable()
@@ -73,6 +74,7 @@ public class UserConsent : MonoBehaviour
 	{
 		PluginsInitialization.isConsent = true;
 		ConsoliAds.Instance.initialize(true);
+		PluginsInitialization.isPluginInitialized = true;
 		gameObject.SetActive(false);
 		PlayerPrefs.SetInt("UserConsent",1);
 	}
@@ -80,6 +82,7 @@ public class UserConsent : MonoBehaviour
 	{
 		PluginsInitialization.isConsent = true;
 		ConsoliAds.Instance.initialize(false);
+		PluginsInitialization.isPluginInitialized = true;
 		gameObject.SetActive(false);
 
 	}
