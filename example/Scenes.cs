@@ -74,6 +74,15 @@ public static class Scenes
 		return cam;
 	}
 
+	/// <summary>A zone's sound: looping from the start, muted until the truck enters.</summary>
+	static void Loop(GameObject zone, string clip)
+	{
+		AudioSource sound = zone.AddComponent<AudioSource>();
+		sound.clip = Clip(clip);
+		sound.mute = true;
+		sound.Play();
+	}
+
 	static void Consent()
 	{
 		Cam();
@@ -211,8 +220,8 @@ public static class Scenes
 		GameObject civilians = Go("civilians", level, x: -330);
 		for (int i = 1; i <= 2; i++) Zone("Civilian" + i, civilians, "civilians", 0, 10 * i).AddComponent<Animation>();
 		Go("Luggage", Go("luggage", level), false);
-		Zone("Water", level, "water", 300, 0).AddComponent<AudioSource>().mute = true;
-		Zone("Mud", level, "mud", 300, 20).AddComponent<AudioSource>().mute = true;
+		Loop(Zone("Water", level, "water", 300, 0), "water");
+		Loop(Zone("Mud", level, "mud", 300, 20), "mud");
 		Zone("LeftView", level, "leftView", 300, 40);
 		Zone("RightView", level, "rightView", 300, 60);
 		Zone("BackView", level, "backView", 300, 80);
@@ -234,11 +243,6 @@ public static class Scenes
 		GameObject cam = Cam();
 		cam.AddComponent<VehicleCameraController>();
 		cam.AddComponent<CameraViews>().targets = new Transform[4];
-		GameObject views = Go("campositions");
-		Go("FrontView", views, x: 0, z: 20);
-		Go("SideRightView", views, x: 20, z: 0);
-		Go("SideLeftView", views, x: -20, z: 0);
-		Go("RearView", views, x: 0, z: -20);
 
 		Image power = With<Image>("truckPower");
 		Text speed = With<Text>("SpeedText");
@@ -263,6 +267,11 @@ public static class Scenes
 		{
 			GameObject truck = trucks[i] = Go("Truck" + i, null, false, "Vehicle", 0, -1000);
 			Go("Cabin", truck, z: 2);
+			GameObject views = Go("campositions", truck);
+			Go("FrontView", views, x: 0, z: 20);
+			Go("SideRightView", views, x: 20, z: 0);
+			Go("SideLeftView", views, x: -20, z: 0);
+			Go("RearView", views, x: 0, z: -20);
 			truck.AddComponent<Rigidbody>().drag = 0.01f;
 			truck.AddComponent<Collider>();
 			truck.AddComponent<AudioSource>();
@@ -308,8 +317,8 @@ public static class Scenes
 		gc.times_up_text = Go("TimesUpText", active: false);
 		gc.missions = Arts("mission", 2);
 		gc.gameEndDialogue = Go("GameEndDialog", active: false);
-		gc.RewardedVideoBtn = Go("VideoButton", active: false);
-		gc.RemoveAdsBtn = Go("RemoveAdsButton", active: false);
+		gc.RewardedVideoBtn = Go("VideoButton", gc.Gamedialoge, false);
+		gc.RemoveAdsBtn = Go("RemoveAdsButton", gc.Gamedialoge, false);
 
 		GameObject controls = Go("controls");
 		TruckInputController input = controls.AddComponent<TruckInputController>();

@@ -168,6 +168,8 @@ public class GameController : MonoBehaviour
         int next_level = level_manager.Play_level+1;
         Debug.Log("next Level = " + next_level);
         PlayerPrefs.SetInt("currentLevel", next_level);
+        // ScoreCalculate reads the one-based selection, so it follows the level that Next plays.
+        LevelSelectionSceneScriptLatest.levelselected = next_level + 1;
         
         isRestartButton = true;
         // Reloads the same scene; Level_Manager reads currentLevel because isRestartButton is now

@@ -194,6 +194,8 @@ public class LevelSelectionSceneScriptLatest : MonoBehaviour
 	{
 		if (PluginsInitialization.isPluginInitialized)
 		{
+			// Cleared first, as TruckSelection.Watch does, so an earlier reward does not block this one.
+			PluginsInitialization.isRewarded = false;
 			ConsoliAds.Instance.ShowRewardedVideo(2);
 		}
 		else
@@ -204,8 +206,8 @@ public class LevelSelectionSceneScriptLatest : MonoBehaviour
 
 	public void OnSuccess()
 	{
-		// Later completion events change nothing while the shared PluginsInitialization.isRewarded
-		// stays true.
+		// Later completion events change nothing until Watch clears the shared
+		// PluginsInitialization.isRewarded again.
 		if(!PluginsInitialization.isRewarded)
 		{
 			levelselected = WatchNum;

@@ -40,12 +40,14 @@ public class MainMenuScene : MonoBehaviour
 			ConsoliAds.Instance.ShowBanner (0);
 		}
 		isDisable = false;
+		PlayerPrefs.SetInt("rateus", PlayerPrefs.GetInt("rateus") + 1);
+		ShowDailoge();
 	}
 
 	void ShowDailoge()
 	{
-		// Only a stored value of 2 passes this range. The counter is reset to 0 when the dialog is
-		// shown.
+		// Start counts each visit in "rateus". Only a stored value of 2 passes this range, so every
+		// second visit shows the dialog; the counter is reset to 0 when it is shown.
 		if(PlayerPrefs.GetInt("rateus") > 1 && PlayerPrefs.GetInt("rateus") < 3)
 		{
 			rateUsDialoge.SetActive(true);

@@ -98,6 +98,8 @@ public class ModeSelection : MonoBehaviour
 	{
 		if (PluginsInitialization.isPluginInitialized)
 		{
+			// Cleared first, as TruckSelection.Watch does, so an earlier reward does not block this one.
+			PluginsInitialization.isRewarded = false;
 			ConsoliAds.Instance.ShowRewardedVideo(2);
 		}
 		else

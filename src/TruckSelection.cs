@@ -63,10 +63,9 @@ public class TruckSelection : MonoBehaviour
 	{
 		for (int i = 0; i < trucks.Length; i++) {
 			if (i == truck_counter) {
-				// "unlockTrucks" is compared for equality with the shown index, so only the truck
-				// whose index equals the stored value shows the select button. Every other truck
-				// shows buy and lock.
-				if(i == PlayerPrefs.GetInt("unlockTrucks")){
+				// "unlockTrucks" is the highest owned index, so every truck up to it shows the
+				// select button. Every truck above it shows buy and lock.
+				if(i <= PlayerPrefs.GetInt("unlockTrucks")){
 					selectNextButton.SetActive(true);
 						buyButton.SetActive(false);
 						lockButton.SetActive(false);
@@ -124,11 +123,13 @@ public class TruckSelection : MonoBehaviour
 	public void BuyTruck(){
 		int tp = truck_price [truck_counter];
 		int cs = PlayerPrefs.GetInt ("Score");
-		// Buying increments the stored unlock value by one whichever truck is shown, and deducts
-		// its price only if the score covers it.
+		// Buying makes the shown truck the highest owned one, and deducts its price, only if the
+		// score covers it.
 		if(cs>=tp){
-			PlayerPrefs.SetInt("unlockTrucks",PlayerPrefs.GetInt("unlockTrucks")+1);
+			PlayerPrefs.SetInt("unlockTrucks",truck_counter);
 			PlayerPrefs.SetInt("Score",cs-tp);
+			current_cash.text = PlayerPrefs.GetInt ("Score").ToString ();
+			TruckPricing ();
 		}
 	}
 	public void selectButton ()
