@@ -202,3 +202,248 @@ public class PauseAndMissionTests
 		Assert.Equal(1, Time.timeScale);
 	}
 }
+
+public class ParkingTests
+{
+	[Fact]
+	public void EachBayFillsTheBarByATenthAndLeavingTakesItBack()
+	{
+		Gameplay.Level();
+		Play.Run("enter Truck0 MainParking", "enter Truck0 Bay1", "enter Truck0 Bay2");
+		Assert.True(Play.Active("ParkingBar"));
+		Assert.Equal(0.2f, Gameplay.Fill("ParkingFill"), 4);
+		Play.Run("exit Truck0 Bay1");
+		Assert.Equal(0.1f, Gameplay.Fill("ParkingFill"), 4);
+		Play.Run("enter Truck0 Bay1");
+		Assert.Equal(0.2f, Gameplay.Fill("ParkingFill"), 4);
+	}
+
+	[Fact]
+	public void ABayDoesNotCountAtSpeedTenOrMore()
+	{
+		Gameplay.Level();
+		Play.Run("enter Truck0 MainParking", "tap controls accelerationDown 1", "wait 1.5", "enter Truck0 Bay1");
+		Assert.Equal(0, Gameplay.Fill("ParkingFill"));
+		Assert.Equal("parking", Play.Find("Bay1").tag);
+	}
+
+	[Fact]
+	public void AFullBarStopsTheTruckTheCiviliansWalkAndBoardAndTheFinishCompletesTheLevel()
+	{
+		Gameplay.Level(2);
+		Play.Run("enter Truck0 MainParking");
+		Gameplay.Park("Bay");
+		Assert.True(Gameplay.Body.isKinematic);
+		Assert.Equal("walk", Play.Get<Animation>("Civilian1").playing);
+		Assert.False(Play.Active("controls") || Play.Active("CivilianParking") || Play.Active("ParkingBar"));
+		Assert.True(Play.Active("FinalParking"));
+		Vector3 start = Play.Find("Civilian2").transform.position;
+		Play.Run("wait 1");
+		Assert.True((Play.Find("Civilian2").transform.position - start).magnitude > 0.9f);
+		Gameplay.Board();
+		Assert.True(Play.Active("Luggage") && Play.Active("controls"));
+		Assert.False(Gameplay.Body.isKinematic || Play.Active("Civilian1") || Play.Active("Civilian2"));
+		Play.Run("wait 3");
+		Assert.False(Play.Active("GameDialog"));
+		Play.Run("enter Truck0 CivilianEnd");
+		Gameplay.Park("Finish");
+		Assert.True(Gameplay.Body.isKinematic);
+		Play.Run("wait 2");
+		Assert.Equal("levelComplete", Play.Get<Image>("GameDialog").sprite.name);
+	}
+}
+
+public class LevelCompleteTests
+{
+	[Fact]
+	public void BoardingCompletesTheFirstLevelWithItsBonusAndNextPlaysTheSecondWithItsOwn()
+	{
+		string output = Gameplay.Level(1, adsReady: true);
+		Play.Run("enter Truck0 MainParking");
+		Gameplay.Park("Bay");
+		output += Gameplay.Board() + Play.Run("wait 1.9");
+		Assert.Contains("ConsoliAds.ShowInterstitial(4)", output);
+		Assert.False(Play.Active("GameDialog"));
+		Play.Run("wait 0.2");
+		Assert.True(Play.Active("GameDialog") && Play.Active("NextButton"));
+		Assert.Equal("10000", Gameplay.Text("MoneyText"));
+		Assert.Equal(1, PlayerPrefs.GetInt("levels"));
+		Play.Run("tap GameController nextClickTaskComplete", "wait 0.6");
+		Assert.True(Play.Active("Level2") && !Play.Active("Level1"));
+		Play.Run("enter Truck0 MainParking");
+		Gameplay.Park("Bay");
+		Gameplay.Board();
+		Play.Run("enter Truck0 CivilianEnd");
+		Gameplay.Park("Finish");
+		Play.Run("wait 2.1");
+		Assert.Equal(30000, PlayerPrefs.GetInt("Score"));
+		Assert.Equal(2, PlayerPrefs.GetInt("levels"));
+	}
+
+	[Fact]
+	public void TheTenthLevelOffersNextToTheEleventhWhichEndsTheGame()
+	{
+		Gameplay.Level(10);
+		Play.Get<GameController>("GameController").GameOverMessage(2);
+		Play.Run("wait 2.1");
+		Assert.True(Play.Active("GameEndDialog") && Play.Active("NextButton") && !Play.Active("GameDialog"));
+		Play.Run("tap GameController nextClickTaskComplete", "wait 0.6");
+		Assert.True(Play.Active("Level11"));
+		Assert.Equal("11:39", Gameplay.Text("TimerText"));
+		Play.Get<GameController>("GameController").GameOverMessage(2);
+		Play.Run("wait 2.1");
+		Assert.True(Play.Active("GameEndDialog") && !Play.Active("NextButton"));
+	}
+}
+
+public class ObstacleTests
+{
+	[Fact]
+	public void TheNearestHurdleAheadGetsABodyThenTheDrumBehindIt()
+	{
+		Gameplay.Level();
+		Assert.Equal("usedHurdle", Play.Find("Hurdle").tag);
+		Assert.Equal(5500, Play.Get<Rigidbody>("Hurdle").mass);
+		Assert.Equal("drum", Play.Find("Drum").tag);
+		Play.Run("tap controls accelerationDown 1", "wait 2.5");
+		Assert.Equal("usedDrum", Play.Find("Drum").tag);
+		Assert.Equal(1500, Play.Get<Rigidbody>("Drum").mass);
+	}
+
+	[Fact]
+	public void TwentyHitsEmptyThePowerBarAndFailTheLevelOnce()
+	{
+		string output = Gameplay.Level(adsReady: true);
+		for (int i = 0; i < 19; i++) output += Play.Run("hit Truck0 Hurdle");
+		Assert.Equal(0.05f, Gameplay.Fill("truckPower"), 4);
+		Assert.DoesNotContain("ShowInterstitial(4)", output);
+		PlayerPrefs.SetInt("currentCash", 1234);
+		output = Play.Run("hit Truck0 Hurdle", "wait 1");
+		Assert.Equal(1, output.Split("ShowInterstitial(4)").Length - 1);
+		Assert.True(Gameplay.Body.isKinematic);
+		Assert.Equal("gameOver", Play.Get<Image>("GameDialog").sprite.name);
+		Assert.Equal("1234", Gameplay.Text("MoneyText"));
+	}
+
+	[Fact]
+	public void FreeModeHasNoPowerDrain()
+	{
+		Gameplay.Level(free: true);
+		for (int i = 0; i < 20; i++) Play.Run("hit Truck0 Hurdle");
+		Play.Run("wait 1.5");
+		Assert.Equal(1, Gameplay.Fill("truckPower"));
+		Assert.False(Play.Active("GameDialog"));
+	}
+
+	[Fact]
+	public void ACrashOverSpeedTwentyPlaysTheCrashSound()
+	{
+		Gameplay.Level();
+		Play.Run("tap controls accelerationDown 1", "wait 2", "hit Truck0 Drum");
+		Assert.Null(Gameplay.Sound("Main Camera"));
+		Play.Run("wait 1.5", "hit Truck0 Drum");
+		Assert.Equal("collapse", Gameplay.Sound("Main Camera"));
+	}
+
+	[Fact]
+	public void WaterAndMudSlowTheTruckUnmuteTheirSoundAndSprayAboveSpeedFour()
+	{
+		Gameplay.Level();
+		Play.Run("tap controls accelerationDown 1", "wait 2");
+		float dry = Gameplay.Body.velocity.magnitude;
+		Play.Run("load 5", "wait 0.6", "enter Truck0 Water", "tap controls accelerationDown 1", "wait 2");
+		Assert.Equal(0.09f, Gameplay.Body.drag);
+		Assert.True(Play.Active("SurfaceSplash") && Play.Active("Font"));
+		Assert.False(Play.Get<AudioSource>("Water").mute);
+		Assert.True(Gameplay.Body.velocity.magnitude < dry);
+		Play.Run("exit Truck0 Water");
+		Assert.True(Play.Get<AudioSource>("Water").mute);
+		Assert.False(Play.Active("SurfaceSplash") || Play.Active("Font"));
+		Play.Run("enter Truck0 Mud");
+		Assert.Equal(0.06f, Gameplay.Body.drag);
+		Assert.True(Play.Active("mudParticles"));
+		Assert.False(Play.Get<AudioSource>("Mud").mute);
+		Play.Run("exit Truck0 Mud");
+		Assert.False(Play.Active("mudParticles"));
+		Assert.Equal(0.01f, Gameplay.Body.drag);
+	}
+
+	[Fact]
+	public void TheViewZonesSwitchTheCameraAndAPieceLeftBehindFallsWithASound()
+	{
+		Gameplay.Level();
+		Play.Run("enter Truck0 RightView");
+		Assert.Equal("SideRightView", Gameplay.Camera.target.gameObject.name);
+		Play.Run("enter Truck0 BackView");
+		Assert.Equal("RearView", Gameplay.Camera.target.gameObject.name);
+		Play.Run("enter Truck0 LeftView");
+		Assert.Equal("FrontView", Gameplay.Camera.target.gameObject.name);
+		Play.Run("exit Truck0 Piece");
+		Assert.NotNull(Play.Get<Rigidbody>("Piece"));
+		Assert.Equal("collapse", Gameplay.Sound("Truck0"));
+	}
+}
+
+public class WaterAndWeatherTests
+{
+	[Fact]
+	public void SinkingLowersTheCameraAndDrainsPowerUntilTheLevelFailsComingOutRestores()
+	{
+		Gameplay.Level();
+		Play.Run("enter Truck0 UnderWater", "wait 1");
+		Assert.Equal(2, Gameplay.Camera.smoothFollowSettings.height);
+		Assert.Equal(9, Gameplay.Camera.smoothFollowSettings.distance);
+		Assert.True(RenderSettings.fog && Play.Active("waterParticles") && Play.Active("warningImage"));
+		Assert.Equal(0.97f, Gameplay.Fill("truckPower"), 2);
+		Play.Run("exit Truck0 UnderWater");
+		Assert.Equal(4, Gameplay.Camera.smoothFollowSettings.height);
+		Assert.Equal(15, Gameplay.Camera.smoothFollowSettings.distance);
+		Assert.False(RenderSettings.fog || Play.Active("waterParticles") || Play.Active("warningImage"));
+		Play.Get<Image>("truckPower").fillAmount = 0.01f;
+		Play.Run("enter Truck0 UnderWater", "wait 1.5");
+		Assert.Equal("gameOver", Play.Get<Image>("GameDialog").sprite.name);
+		Assert.False(Play.Active("warningImage"));
+	}
+
+	[Fact]
+	public void EachCameraTapMovesToTheNextOfFourViewpointsThenWraps()
+	{
+		Gameplay.Level();
+		string[] views = { "FrontView", "SideRightView", "SideLeftView", "RearView", "FrontView" };
+		foreach (string view in views)
+		{
+			Play.Run("tap Main Camera changeCamera");
+			Assert.Equal(view, Gameplay.Camera.target.gameObject.name);
+		}
+	}
+
+	[Fact]
+	public void TheRainZoneLowersTheSunAndRaisesTheRainAndTheEndZoneStopsIt()
+	{
+		Gameplay.Level();
+		Play.Run("enter Truck0 RainZone", "wait 2");
+		Assert.Equal(0.5f, Play.Get<RainScript>("Rain").RainIntensity, 3);
+		Assert.InRange(Play.Find("Sun").transform.localRotation.eulerAngles.x, 0, 1);
+		Play.Run("enter Truck0 RainEnd");
+		Assert.Equal(0, Play.Get<RainScript>("Rain").RainIntensity);
+	}
+
+	[Fact]
+	public void WaterAndMudScrollWithTimeAndWaterDestroysAPieceThatFallsIn()
+	{
+		Gameplay.Level();
+		Play.Run("wait 1");
+		Assert.Equal(Time.time, Play.Get<Renderer>("WaterSurface").material.mainTextureOffset.x, 3);
+		Assert.Equal(Time.time, Play.Get<Renderer>("MudSurface").material.mainTextureOffset.x, 3);
+		Play.Run("enter WaterSurface Piece");
+		Assert.Null(GameObject.Find("Piece"));
+	}
+
+	[Fact]
+	public void APieceThatHitsSomethingPlaysItsSoundOnTheCamera()
+	{
+		Gameplay.Level();
+		Play.Run("hit Piece Hurdle");
+		Assert.Equal("falling", Gameplay.Sound("Main Camera"));
+	}
+}
