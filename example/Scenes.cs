@@ -260,6 +260,7 @@ public static class Scenes
 		GameObject[] levels = new GameObject[Levels];
 		for (int i = 0; i < Levels; i++) levels[i] = Level(i + 1);
 		Transform firstParkings = levels[0].transform.GetChild(3);
+		Transform firstCivilians = levels[0].transform.GetChild(4);
 
 		GameObject[] trucks = new GameObject[4];
 		TruckParking[] parkingScripts = new TruckParking[4];
@@ -282,6 +283,8 @@ public static class Scenes
 			TruckParking tp = parkingScripts[i] = truck.AddComponent<TruckParking>();
 			tp.civilian_parking = firstParkings.GetChild(0).gameObject;
 			tp.final_parking = firstParkings.GetChild(1).gameObject;
+			tp.civilian1 = firstCivilians.GetChild(0).gameObject;
+			tp.civilian2 = firstCivilians.GetChild(1).gameObject;
 			tp.parking_health = parkingBar;
 			truck.AddComponent<underWater>();
 			RainController rc = truck.AddComponent<RainController>();
