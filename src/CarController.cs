@@ -6,11 +6,12 @@ using UnityEngine;
 /// </summary>
 public class CarController : MonoBehaviour
 {
-	public float topSpeed = 30;
-	public float reverseSpeed = 8;
-	public float acceleration = 8;
-	public float brakeForce = 20;
-	public float turnRate = 40;
+	// Units a second (squared for the forces); turnRate is degrees a second at speed 10 and above.
+	float topSpeed = 30;
+	float reverseSpeed = 8;
+	float acceleration = 8;
+	float brakeForce = 20;
+	float turnRate = 40;
 
 	float steerInput;
 	float throttleInput;
