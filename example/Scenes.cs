@@ -52,6 +52,14 @@ public static class Scenes
 		return Go(name, parent, active).AddComponent<T>();
 	}
 
+	/// <summary>A script on its own object, beside the AudioSource it plays its sounds on.</summary>
+	static T Scripted<T>(string name) where T : Component, new()
+	{
+		GameObject go = Go(name);
+		go.AddComponent<AudioSource>();
+		return go.AddComponent<T>();
+	}
+
 	static AudioClip Clip(string name) { return new AudioClip { name = name }; }
 	static Sprite Art(string name) { return new Sprite { name = name }; }
 
@@ -99,9 +107,7 @@ public static class Scenes
 	static void MainMenu()
 	{
 		Cam();
-		GameObject menu = Go("MainMenu");
-		menu.AddComponent<AudioSource>();
-		MainMenuScene m = menu.AddComponent<MainMenuScene>();
+		MainMenuScene m = Scripted<MainMenuScene>("MainMenu");
 		m.Click = Clip("click");
 		m.rateUsDialoge = Go("RateUsDialog", active: false);
 		m.exitDialogue = Go("ExitDialog", active: false);
@@ -127,9 +133,7 @@ public static class Scenes
 	static void TruckSelect()
 	{
 		Cam();
-		GameObject screen = Go("TruckSelection");
-		screen.AddComponent<AudioSource>();
-		TruckSelection t = screen.AddComponent<TruckSelection>();
+		TruckSelection t = Scripted<TruckSelection>("TruckSelection");
 		t.trucks = Row("Truck", 4);
 		t.truck_specs = Row("Specs", 4);
 		t.buyButton = Go("BuyButton");
@@ -145,9 +149,7 @@ public static class Scenes
 	static void LevelSelect()
 	{
 		Cam();
-		GameObject screen = Go("LevelSelection");
-		screen.AddComponent<AudioSource>();
-		LevelSelectionSceneScriptLatest l = screen.AddComponent<LevelSelectionSceneScriptLatest>();
+		LevelSelectionSceneScriptLatest l = Scripted<LevelSelectionSceneScriptLatest>("LevelSelection");
 		l.sound_touch = Clip("touch");
 		l.LevelPictures = Row("LevelButton", 10, null, true, 1);
 		foreach (GameObject button in l.LevelPictures) button.AddComponent<Animation>();
@@ -187,9 +189,7 @@ public static class Scenes
 	static void VehicleSelect()
 	{
 		Cam();
-		GameObject screen = Go("VehicleSelection");
-		screen.AddComponent<AudioSource>();
-		VehicleSelectionScript v = screen.AddComponent<VehicleSelectionScript>();
+		VehicleSelectionScript v = Scripted<VehicleSelectionScript>("VehicleSelection");
 		v.TotalVehicles = 3;
 		v.Vehicles = Row("Vehicle", 3);
 		v.Specifications = Row("Spec", 3);
@@ -292,9 +292,7 @@ public static class Scenes
 			rc.sun = sun;
 		}
 
-		GameObject controller = Go("GameController");
-		controller.AddComponent<AudioSource>();
-		GameController gc = controller.AddComponent<GameController>();
+		GameController gc = Scripted<GameController>("GameController");
 		gc.trucks = trucks;
 		foreach (TruckParking tp in parkingScripts) tp.gc = gc;
 		gc.Pausebutton = Go("PauseButton");

@@ -9,10 +9,10 @@ namespace UnityEngine
 	{
 		public string name;
 
-		/// <summary>Removes the object (or a component's object) at the end of the frame.</summary>
+		/// <summary>Removes a GameObject at the end of the frame; the scripts destroy nothing else.</summary>
 		public static void Destroy(Object obj)
 		{
-			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
+			GameObject go = obj as GameObject;
 			if (go != null) Engine.destroyed.Add(go);
 		}
 
