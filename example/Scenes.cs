@@ -269,9 +269,9 @@ public static class Scenes
 			GameObject truck = trucks[i] = Go("Truck" + i, null, false, "Vehicle", 0, -1000);
 			Go("Cabin", truck, z: 2);
 			GameObject views = Go("campositions", truck);
-			Go("FrontView", views, x: 0, z: 20);
-			Go("SideRightView", views, x: 20, z: 0);
 			Go("SideLeftView", views, x: -20, z: 0);
+			Go("SideRightView", views, x: 20, z: 0);
+			Go("FrontView", views, x: 0, z: 20);
 			Go("RearView", views, x: 0, z: -20);
 			truck.AddComponent<Rigidbody>().drag = 0.01f;
 			truck.AddComponent<Collider>();

@@ -296,9 +296,9 @@ public class GameController : MonoBehaviour
         }
         // Each call adds the level bonus to the saved Score.
         MoneyScore.text = ScoreCalculate().ToString();
-        // Unlocks one more level when levels is at most currentLevel+1; for example, levels 3 and
-        // currentLevel 2 give levels 4.
-        if(PlayerPrefs.GetInt("levels") <= (PlayerPrefs.GetInt("currentLevel")+1))
+        // Unlocks one more level only when the completed level is the newest open one; for example,
+        // levels 3 and currentLevel 3 give levels 4, while a replay at currentLevel 2 leaves it.
+        if(PlayerPrefs.GetInt("levels") < (PlayerPrefs.GetInt("currentLevel")+1))
         {
             PlayerPrefs.SetInt("levels", (PlayerPrefs.GetInt("levels")+1));
         }

@@ -142,6 +142,7 @@ public class LevelSelectionSceneScriptLatest : MonoBehaviour
         }
         else if (levelNo == limit && limit != 0)
         {
+            LockVideoImagesDisable();
             Locks[levelNo].SetActive(false);
             Videos[levelNo].SetActive(true);
             selectButton.SetActive(false);

@@ -256,7 +256,7 @@ public class ParkingTests
 public class LevelCompleteTests
 {
 	[Fact]
-	public void BoardingCompletesTheFirstLevelWithItsBonusAndNextPlaysTheSecondWithItsOwn()
+	public void BoardingCompletesTheFirstLevelWithItsBonusAReplayOpensNoLevelAndNextPlaysTheSecond()
 	{
 		string output = Gameplay.Level(1, adsReady: true);
 		Play.Run("enter Truck0 MainParking");
@@ -268,6 +268,11 @@ public class LevelCompleteTests
 		Assert.True(Play.Active("GameDialog") && Play.Active("NextButton"));
 		Assert.Equal("10000", Gameplay.Text("MoneyText"));
 		Assert.Equal(1, PlayerPrefs.GetInt("levels"));
+		Play.Run("tap GameController restartButtonClickTaskComplete", "wait 0.6", "enter Truck0 MainParking");
+		Gameplay.Park("Bay");
+		Gameplay.Board();
+		Play.Run("wait 2.1");
+		Assert.Equal(1, PlayerPrefs.GetInt("levels"));
 		Play.Run("tap GameController nextClickTaskComplete", "wait 0.6");
 		Assert.True(Play.Active("Level2") && !Play.Active("Level1"));
 		Play.Run("enter Truck0 MainParking");
@@ -276,7 +281,7 @@ public class LevelCompleteTests
 		Play.Run("enter Truck0 CivilianEnd");
 		Gameplay.Park("Finish");
 		Play.Run("wait 2.1");
-		Assert.Equal(30000, PlayerPrefs.GetInt("Score"));
+		Assert.Equal(40000, PlayerPrefs.GetInt("Score"));
 		Assert.Equal(2, PlayerPrefs.GetInt("levels"));
 	}
 
@@ -377,7 +382,7 @@ public class ObstacleTests
 		Play.Run("enter Truck0 BackView");
 		Assert.Equal("RearView", Gameplay.Camera.target.gameObject.name);
 		Play.Run("enter Truck0 LeftView");
-		Assert.Equal("FrontView", Gameplay.Camera.target.gameObject.name);
+		Assert.Equal("SideLeftView", Gameplay.Camera.target.gameObject.name);
 		Play.Run("exit Truck0 Piece");
 		Assert.NotNull(Play.Get<Rigidbody>("Piece"));
 		Assert.Equal("collapse", Gameplay.Sound("Truck0"));
@@ -409,7 +414,7 @@ public class WaterAndWeatherTests
 	public void EachCameraTapMovesToTheNextOfFourViewpointsThenWraps()
 	{
 		Gameplay.Level();
-		string[] views = { "FrontView", "SideRightView", "SideLeftView", "RearView", "FrontView" };
+		string[] views = { "SideLeftView", "SideRightView", "FrontView", "RearView", "SideLeftView" };
 		foreach (string view in views)
 		{
 			Play.Run("tap Main Camera changeCamera");

@@ -205,6 +205,8 @@ public class LevelSelectionTests
 		Assert.True(Play.Active("Video4") && !Play.Active("SelectButton"));
 		Play.Run("tap LevelSelection levelButtonPressed 5");
 		Assert.True(Play.Active("Lock5") && !Play.Active("Video5") && !Play.Active("SelectButton"));
+		Play.Run("tap LevelSelection levelButtonPressed 4");
+		Assert.True(Play.Active("Video4") && !Play.Active("Lock5"));
 	}
 
 	[Fact]
