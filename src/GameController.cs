@@ -212,7 +212,6 @@ public class GameController : MonoBehaviour
         
         if (message == 2)
         {
-            GetComponent<AudioSource>().PlayOneShot(Win);
             StartCoroutine(GameComplete());
             isGameover = true;
             GetComponent<AudioSource>().PlayOneShot(Win);

@@ -18,7 +18,7 @@ public class MudMovement : MonoBehaviour
 		rend.material.mainTextureOffset = new Vector2(Time.time * Speed,0);
 	}
 	
-	public static float Speed;
+	public float Speed;
 	
 	public float UserSpeed = 1.0f;
 	

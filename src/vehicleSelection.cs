@@ -251,7 +251,7 @@ public class vehicleSelection : MonoBehaviour {
 		if (carCounter == 0) {
 			carHealthBar.fillAmount = 0.3f;
 			carSpeed.fillAmount = 0.7f;
-			carControls.fillAmount = 0.3f;
+			carControls.fillAmount = 0.8f;
 			carBrakes.fillAmount = 0.9f;
 		} else if (carCounter == 1) {
 			carHealthBar.fillAmount = 0.7f;
@@ -345,6 +345,7 @@ public class vehicleSelection : MonoBehaviour {
 				lockImage.SetActive (false);
 				buy_Button.SetActive (false);
 				next_button.SetActive(true);
+				boost_Selection_Button.SetActive (true);
 			} else {
 				allCars.SetActive (false);
 				notEnoughCashDialogue.SetActive (true);
@@ -359,6 +360,7 @@ public class vehicleSelection : MonoBehaviour {
 				lockImage.SetActive (false);
 				buy_Button.SetActive (false);
 				next_button.SetActive(true);
+				boost_Selection_Button.SetActive (true);
 			} else {
 				allCars.SetActive (false);
 				notEnoughCashDialogue.SetActive (true);
@@ -373,6 +375,7 @@ public class vehicleSelection : MonoBehaviour {
 				lockImage.SetActive (false);
 				buy_Button.SetActive (false);
 				next_button.SetActive(true);
+				boost_Selection_Button.SetActive (true);
 			} else {
 				allCars.SetActive (false);
 				notEnoughCashDialogue.SetActive (true);

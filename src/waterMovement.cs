@@ -2,12 +2,12 @@ using UnityEngine;
 
 
 /// <summary>
-/// Speed is static, so the last instance to run Start sets the scroll rate for every instance.
+/// Each instance scrolls at its own UserSpeed, copied into Speed at Start.
 /// </summary>
 public class waterMovement : MonoBehaviour {
 
 	public float UserSpeed = 1f;
-	public static float Speed;
+	public float Speed;
 	
 	void Start () {
 		Speed = UserSpeed;

@@ -48,12 +48,15 @@ public class ConsentTests
 	}
 
 	[Fact]
-	public void PrivacyPolicyAndTheTextsLinksOpenTheirUrls()
+	public void PrivacyPolicyAndTheTextsLinksOpenTheirUrlsAlsoAfterTheTextIsShownAgain()
 	{
 		Play.Launch();
 		Assert.Contains("OpenURL: http://www.studio-one.example/privacypolicy.html", Play.Run("tap UserConsent PrivacyPolicy"));
 		Assert.Contains("OpenURL: http://www.studio-one.example/terms.html", Play.Run("tap PrivacyText onHrefClick terms"));
 		Assert.DoesNotContain("OpenURL", Play.Run("tap PrivacyText onHrefClick refunds"));
+		Play.Find("PrivacyText").SetActive(false);
+		Play.Find("PrivacyText").SetActive(true);
+		Assert.Contains("OpenURL: http://www.studio-one.example/terms.html", Play.Run("tap PrivacyText onHrefClick terms"));
 	}
 }
 
