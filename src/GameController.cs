@@ -312,7 +312,6 @@ public class GameController : MonoBehaviour
         }
         MoneyScore.gameObject.SetActive(true);
         
-        int n = PlayerPrefs.GetInt("time");
         timeCalc();
 
         for (int a = 0; a < audio_source.Length; a++)
@@ -473,7 +472,6 @@ public class GameController : MonoBehaviour
     {
         
 
-        int is_removeAds = PlayerPrefs.GetInt("RemoveAds");
 
         RestartGame();
        
@@ -505,7 +503,6 @@ public class GameController : MonoBehaviour
     public void menuPauseDialogue()
     {
        
-        int is_removeAds = PlayerPrefs.GetInt("RemoveAds");
        
         MainMenuDialoge();
        
