@@ -23,7 +23,7 @@ public class CameraViews : MonoBehaviour
         // at least targets.Length children.
         for (int a = 0; a < targets.Length;a++)
         {
-            targets[a] = camPos.transform.GetChild(a).transform;
+            targets[a] = camPos.transform.GetChild(a);
         }
     }
 

@@ -551,7 +551,7 @@ public class GameController : MonoBehaviour
         Gamedialoge.SetActive(false);
         Time.timeScale = 1;
 
-        time_system.GetComponent<TimeSystem>().ResetTime();
+        time_system.ResetTime();
 
     }
 }

@@ -84,7 +84,7 @@ public class LevelSelectionSceneScriptLatest : MonoBehaviour
 			
 			for (int i = 0; i < LevelPictures.Length; i++ )
 			{
-				if (hit.collider.gameObject == LevelPictures[i].gameObject)
+				if (hit.collider.gameObject == LevelPictures[i])
 				{
 				}
 			}

@@ -85,12 +85,12 @@ public class ModeSelection : MonoBehaviour
 		// Mutes only the main camera's AudioSource, not every source in the scene.
 		if(PlayerPrefs.GetInt("sound") == 1)
 		{
-			audio_source.GetComponent<AudioSource>().mute = true;
+			audio_source.mute = true;
 			
 		}
 		else
 		{
-			audio_source.GetComponent<AudioSource>().mute = false;
+			audio_source.mute = false;
 		}
 	}
 

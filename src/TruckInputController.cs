@@ -16,7 +16,7 @@ public class TruckInputController : MonoBehaviour
 	{
 		// The scene needs an object tagged "Vehicle". The first one found becomes the truck, and
 		// the camera follows it.
-		reset_truck_position = GameObject.FindGameObjectWithTag("Vehicle").gameObject;
+		reset_truck_position = GameObject.FindGameObjectWithTag("Vehicle");
 		cc= GameObject.FindGameObjectWithTag("Vehicle").GetComponent<CarController>();
 		vcc = Camera.main.GetComponent<EVP.VehicleCameraController>();
 		vcc.target = reset_truck_position.transform;

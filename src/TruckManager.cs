@@ -26,7 +26,7 @@ public class TruckManager : MonoBehaviour
 		mud_particles = GameObject.Find ("mudParticles");
 		gc = GameObject.Find ("GameController").GetComponent<GameController> ();
 		if (!ModeSelection.isFreeMode) {
-			truckPower = GameObject.Find ("truckPower").gameObject.GetComponent<Image> ();
+			truckPower = GameObject.Find ("truckPower").GetComponent<Image> ();
 		}
 		mud_particles.SetActive (false);
 		tyre_water.SetActive (false);
@@ -87,14 +87,14 @@ public class TruckManager : MonoBehaviour
 		if (col.gameObject.tag == "water") {
 			// Each zone sets its own drag, and leaving either zone restores 0.01, so overlapping
 			// water and mud give whichever trigger fired last.
-			transform.gameObject.GetComponent<Rigidbody> ().drag = 0.09f;
+			gameObject.GetComponent<Rigidbody> ().drag = 0.09f;
 			isWater = true;
 			water_splash.SetActive (true);
 			col.gameObject.GetComponent<AudioSource> ().mute = false;
 			Debug.Log ("sound is on");
 		}
 		if (col.gameObject.tag == "mud") {
-			transform.gameObject.GetComponent<Rigidbody> ().drag = 0.06f;
+			gameObject.GetComponent<Rigidbody> ().drag = 0.06f;
 			isMudArea = true;
 			col.gameObject.GetComponent<AudioSource> ().mute = false;
 
@@ -125,13 +125,13 @@ public class TruckManager : MonoBehaviour
 
 		}
 		if (col.gameObject.tag == "water") {
-			transform.gameObject.GetComponent<Rigidbody> ().drag = 0.01f;
+			gameObject.GetComponent<Rigidbody> ().drag = 0.01f;
 			isWater = false;
 			water_splash.SetActive (false);
 			col.gameObject.GetComponent<AudioSource> ().mute = true;
 		}
 		if (col.gameObject.tag == "mud") {
-			transform.gameObject.GetComponent<Rigidbody> ().drag = 0.01f;
+			gameObject.GetComponent<Rigidbody> ().drag = 0.01f;
 			isMudArea = false;
 			col.gameObject.GetComponent<AudioSource> ().mute = true;
 		}

@@ -42,8 +42,8 @@ public class TruckParking : MonoBehaviour
 
 	void basicInitializations ()
 	{
-		parkings = GameObject.Find ("parkings").gameObject;
-		civilians = GameObject.Find ("civilians").gameObject;
+		parkings = GameObject.Find ("parkings");
+		civilians = GameObject.Find ("civilians");
 		civilian_parking = parkings.transform.GetChild (0).gameObject;
 		final_parking = parkings.transform.GetChild (1).gameObject;
 		
@@ -77,8 +77,8 @@ public class TruckParking : MonoBehaviour
 			if (parking.fillAmount == 1 && isPark) {
 				transform.GetComponent<Rigidbody> ().isKinematic = true;
 				Debug.Log ("in fill amount");
-				civilian1.transform.LookAt (gameObject.transform.GetChild (0).transform);
-				civilian2.transform.LookAt (gameObject.transform.GetChild (0).transform);
+				civilian1.transform.LookAt (transform.GetChild (0));
+				civilian2.transform.LookAt (transform.GetChild (0));
 				civilian1.GetComponent<Animation> ().Play ("walk");
 				civilian2.GetComponent<Animation> ().Play ("walk");		
 				ui_controls.SetActive (false);		

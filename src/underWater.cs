@@ -18,10 +18,10 @@ public class underWater : MonoBehaviour
         waterParticles = GameObject.Find("waterParticles");
         waterParticles.SetActive(false);
         gc = GameObject.Find("GameController").GetComponent<GameController>();
-        warning_message = GameObject.Find("warningImage").gameObject;
+        warning_message = GameObject.Find("warningImage");
         if (!ModeSelection.isFreeMode)
         {
-            truckPower = GameObject.Find("truckPower").gameObject.GetComponent<Image>();
+            truckPower = GameObject.Find("truckPower").GetComponent<Image>();
         }
         warning_message.SetActive(false);
         under_water = false;
