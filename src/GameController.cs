@@ -41,9 +41,9 @@ public class GameController : MonoBehaviour
     public GameObject rewindDialogue;
     public GameObject times_up_text;
 
-    AudioListener As;
+    AudioListener audioListener;
 
-    SpriteRenderer Sp;
+    SpriteRenderer spriteRenderer;
 
     public Sprite[] missions;
     [Space(10)]
@@ -124,7 +124,7 @@ public class GameController : MonoBehaviour
        
         isGameover = false;
 
-        As = GameObject.Find("Main Camera").GetComponent<AudioListener>();
+        audioListener = GameObject.Find("Main Camera").GetComponent<AudioListener>();
 
         
         level_manager = GameObject.Find("LevelManager").GetComponent<Level_Manager>();
@@ -265,9 +265,9 @@ public class GameController : MonoBehaviour
         float t = Time.timeSinceLevelLoad;
         int minutes = (int)t / 60;
         int seconds = (int)t % 60;
-        string fraction = string.Format("{0:00}:{1:00}", minutes, seconds);
+        string timeText = string.Format("{0:00}:{1:00}", minutes, seconds);
         TimeScore.gameObject.SetActive(true);
-        TimeScore.text = fraction;
+        TimeScore.text = timeText;
     }
 
     IEnumerator GameComplete()

@@ -94,11 +94,11 @@ public class LevelSelectionSceneScriptLatest : MonoBehaviour
 	{
 		GetComponent<AudioSource>().PlayOneShot(sound_touch);
 	}
-	public void LevelLockDisplay(int temp)
+	public void LevelLockDisplay(int firstLock)
 	{
 		Debug.Log("Sam Carter ");
-		// Shows every lock from index temp to the end and leaves lower indexes as they are.
-		for(int count = temp ; count < Locks.Length ; count++)
+		// Shows every lock from index firstLock to the end and leaves lower indexes as they are.
+		for(int count = firstLock ; count < Locks.Length ; count++)
 		{
 			Locks[count].SetActive(true);
 		}

@@ -15,7 +15,7 @@ public class Level_Manager : MonoBehaviour {
 
     public GameObject button_Steer;
 
-    int curren_level;
+    int current_level;
     
     private void Awake()
     {
@@ -35,8 +35,8 @@ public class Level_Manager : MonoBehaviour {
         // next fresh entry uses the level selection.
         if (GameController.isRestartButton)
         {
-            curren_level = PlayerPrefs.GetInt("currentLevel"); 
-            activatingLevels(curren_level);
+            current_level = PlayerPrefs.GetInt("currentLevel"); 
+            activatingLevels(current_level);
             GameController.isRestartButton = false;
             Debug.Log("from level restart and next");
         }
@@ -44,9 +44,9 @@ public class Level_Manager : MonoBehaviour {
         {
             Play_level = LevelSelectionSceneScriptLatest.levelselected;
             // The selection is one-based; for example, level 3 saves index 2.
-            curren_level = Play_level - 1;
-            PlayerPrefs.SetInt("currentLevel", curren_level);
-            activatingLevels(curren_level);
+            current_level = Play_level - 1;
+            PlayerPrefs.SetInt("currentLevel", current_level);
+            activatingLevels(current_level);
         }
         
     }

@@ -9,7 +9,7 @@ public class TruckSelection : MonoBehaviour
 	public GameObject[] truck_specs;
 	public static int selected_truck;
 	private int truck_counter;
-	private int total_turcks;
+	private int total_trucks;
 	public GameObject buyButton;
 	public GameObject lockButton;
 	public GameObject selectNextButton;
@@ -30,7 +30,7 @@ public class TruckSelection : MonoBehaviour
 	}
 	void Start ()
 	{
-		total_turcks = trucks.Length;
+		total_trucks = trucks.Length;
 		truck_counter = 0;
 		lock_length = locks.transform.childCount;
 		if(PlayerPrefs.HasKey("unlockTrucks")){
@@ -121,13 +121,13 @@ public class TruckSelection : MonoBehaviour
 		}
 	}
 	public void BuyTruck(){
-		int tp = truck_price [truck_counter];
-		int cs = PlayerPrefs.GetInt ("Score");
+		int price = truck_price [truck_counter];
+		int score = PlayerPrefs.GetInt ("Score");
 		// Buying makes the shown truck the highest owned one, and deducts its price, only if the
 		// score covers it.
-		if(cs>=tp){
+		if(score>=price){
 			PlayerPrefs.SetInt("unlockTrucks",truck_counter);
-			PlayerPrefs.SetInt("Score",cs-tp);
+			PlayerPrefs.SetInt("Score",score-price);
 			current_cash.text = PlayerPrefs.GetInt ("Score").ToString ();
 			TruckPricing ();
 		}

@@ -39,32 +39,32 @@ public class UserConsent : MonoBehaviour
     void OpenLinks(StudioPrivacyPolicy _policy)
     {
         // An unlisted policy value leaves this empty and it is still passed to OpenURL.
-        string s= "";
+        string url= "";
         switch(_policy)
         {
             case StudioPrivacyPolicy.ObroLix:          
-                s = "http://www.studio-one.example/privacypolicy.html";
+                url = "http://www.studio-one.example/privacypolicy.html";
                 break;
 
             case StudioPrivacyPolicy.DalbeBex:              
-                s = "http://www.studio-two.example/privacypolicy.html";
+                url = "http://www.studio-two.example/privacypolicy.html";
                 break;
 
             case StudioPrivacyPolicy.RaltaZo:                
-                s = "http://www.studio-three.example/privacypolicy.html";
+                url = "http://www.studio-three.example/privacypolicy.html";
                 break;
 
             case StudioPrivacyPolicy.Valmefen:               
-                s = "http://www.studio-four.example/privacypolicy.html";
+                url = "http://www.studio-four.example/privacypolicy.html";
                 break;
 
             case StudioPrivacyPolicy.SelvoDex:           
                         
-                s = "https://docs.google.com/document/d/DOCUMENT_ID/edit";
+                url = "https://docs.google.com/document/d/DOCUMENT_ID/edit";
                 break;
         }
 
-        Application.OpenURL(s);
+        Application.OpenURL(url);
     }
     public void PrivacyPolicy()
     {

@@ -316,14 +316,14 @@ public class vehicleSelection : MonoBehaviour {
         Debug.Log(carCounter);
 		// A purchase needs strictly more cash than the price. For example, 2000 buys car 0 (1200)
 		// and leaves 800, but exactly 1200 does not buy it.
-		int temp = PlayerPrefs.GetInt ("currentCash");
-		Debug.Log (temp);
+		int cash = PlayerPrefs.GetInt ("currentCash");
+		Debug.Log (cash);
         if (carCounter == 0)
         {
-			if (temp > 1200) {
+			if (cash > 1200) {
 				PlayerPrefs.SetInt ("car0Unclock", 1);
-				temp = temp - 1200;
-				PlayerPrefs.SetInt ("currentCash", temp);
+				cash = cash - 1200;
+				PlayerPrefs.SetInt ("currentCash", cash);
 				Debug.Log ("Unlock = " + PlayerPrefs.GetInt ("car0Unclock"));
 				lockImage.SetActive (false);
 				buy_Button.SetActive (false);
@@ -338,10 +338,10 @@ public class vehicleSelection : MonoBehaviour {
         }
         else if (carCounter == 1)
         {
-			if (temp > 3000) {
+			if (cash > 3000) {
 				PlayerPrefs.SetInt ("car1Unclock", 1);
-				temp = temp - 3000;
-				PlayerPrefs.SetInt ("currentCash", temp);
+				cash = cash - 3000;
+				PlayerPrefs.SetInt ("currentCash", cash);
 				lockImage.SetActive (false);
 				buy_Button.SetActive (false);
 				next_button.SetActive(true);
@@ -353,10 +353,10 @@ public class vehicleSelection : MonoBehaviour {
         }
         else if (carCounter == 2)
         {
-			if (temp > 16000) {
+			if (cash > 16000) {
 				PlayerPrefs.SetInt ("car2Unclock", 1);
-				temp = temp - 16000;
-				PlayerPrefs.SetInt ("currentCash", temp);
+				cash = cash - 16000;
+				PlayerPrefs.SetInt ("currentCash", cash);
 				lockImage.SetActive (false);
 				buy_Button.SetActive (false);
 				next_button.SetActive(true);
@@ -368,10 +368,10 @@ public class vehicleSelection : MonoBehaviour {
         }
         else if (carCounter == 3)
         {
-			if (temp > 28000) {
+			if (cash > 28000) {
 				PlayerPrefs.SetInt ("car3Unclock", 1);
-				temp = temp - 28000;
-				PlayerPrefs.SetInt ("currentCash", temp);
+				cash = cash - 28000;
+				PlayerPrefs.SetInt ("currentCash", cash);
 				lockImage.SetActive (false);
 				buy_Button.SetActive (false);
 				next_button.SetActive(true);
