@@ -44,8 +44,7 @@ public class vehicleSelection : MonoBehaviour {
 
 		currentCashText.text = PlayerPrefs.GetInt ("currentCash").ToString();
 
-		// Prices are indexed by car position. buyButton repeats these same amounts as literals, so
-		// both places must change together.
+		// Prices are indexed by car position; buyButton reads them from here too.
 		carCost = new int[]{ 1200, 3000, 16000, 28000 };
 
 		repairCost = new int[]{ 300, 1000, 3000, 5000 };
@@ -320,9 +319,9 @@ public class vehicleSelection : MonoBehaviour {
 		Debug.Log (cash);
         if (carCounter == 0)
         {
-			if (cash > 1200) {
+			if (cash > carCost [0]) {
 				PlayerPrefs.SetInt ("car0Unclock", 1);
-				cash = cash - 1200;
+				cash = cash - carCost [0];
 				PlayerPrefs.SetInt ("currentCash", cash);
 				Debug.Log ("Unlock = " + PlayerPrefs.GetInt ("car0Unclock"));
 				lockImage.SetActive (false);
@@ -338,9 +337,9 @@ public class vehicleSelection : MonoBehaviour {
         }
         else if (carCounter == 1)
         {
-			if (cash > 3000) {
+			if (cash > carCost [1]) {
 				PlayerPrefs.SetInt ("car1Unclock", 1);
-				cash = cash - 3000;
+				cash = cash - carCost [1];
 				PlayerPrefs.SetInt ("currentCash", cash);
 				lockImage.SetActive (false);
 				buy_Button.SetActive (false);
@@ -353,9 +352,9 @@ public class vehicleSelection : MonoBehaviour {
         }
         else if (carCounter == 2)
         {
-			if (cash > 16000) {
+			if (cash > carCost [2]) {
 				PlayerPrefs.SetInt ("car2Unclock", 1);
-				cash = cash - 16000;
+				cash = cash - carCost [2];
 				PlayerPrefs.SetInt ("currentCash", cash);
 				lockImage.SetActive (false);
 				buy_Button.SetActive (false);
@@ -368,9 +367,9 @@ public class vehicleSelection : MonoBehaviour {
         }
         else if (carCounter == 3)
         {
-			if (cash > 28000) {
+			if (cash > carCost [3]) {
 				PlayerPrefs.SetInt ("car3Unclock", 1);
-				cash = cash - 28000;
+				cash = cash - carCost [3];
 				PlayerPrefs.SetInt ("currentCash", cash);
 				lockImage.SetActive (false);
 				buy_Button.SetActive (false);
